@@ -79,6 +79,7 @@ public class GameManager : MonoBehaviour, IPurchaseDelegate {
         // first launch therefore already sees 1, and the unlock checks in Start compare against
         // the raised value.
         PlayerPrefs.SetInt(Constants.GAMES_COUNT, PlayerPrefs.GetInt(Constants.GAMES_COUNT, 0) + 1);
+        CommonMethods.SetFirstLaunchDefaults(this);
     }
     public void Start() {
         VoodooSauce.OnGameStarted();

@@ -78,7 +78,7 @@ public class ShopManager : MonoBehaviourHelper
 					ItemStuckInAngles = BottleStuckInAngles;
 					gameManager.swordResetPosition = BottleResetPosition;
 					gameManager.swordMaxStuckInPosition = BottleMaxStuckInPosition;
-					autoFlipStuckInPosition = KnifeAutoFlipStuckInPosition;
+					autoFlipStuckInPosition = BottleAutoFlipStuckInPosition;
 				}
 				else if(i == 2)
 				{
@@ -89,7 +89,7 @@ public class ShopManager : MonoBehaviourHelper
 					ItemStuckInAngles = IceCreamStuckInAngles;
 					gameManager.swordResetPosition = IceCreamResetPosition;
 					gameManager.swordMaxStuckInPosition = IceCreamMaxStuckInPosition;
-					autoFlipStuckInPosition = BottleAutoFlipStuckInPosition;
+					autoFlipStuckInPosition = IceCreamAutoFlipStuckInPosition;
 				}
 				else if(i == 3)
 				{
