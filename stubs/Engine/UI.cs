@@ -16,9 +16,14 @@ namespace UnityEngine.Events
 
         public void RemoveAllListeners() { listeners.Clear(); }
 
+        /// <summary>Calls each listener; an exception is logged and the next listener runs.</summary>
         public void Invoke()
         {
-            foreach (UnityAction a in listeners.ToArray()) a();
+            foreach (UnityAction a in listeners.ToArray())
+            {
+                try { a(); }
+                catch (System.Exception e) { Debug.LogException(e); }
+            }
         }
     }
 
@@ -30,7 +35,11 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg)
         {
-            foreach (UnityAction<T0> a in listeners.ToArray()) a(arg);
+            foreach (UnityAction<T0> a in listeners.ToArray())
+            {
+                try { a(arg); }
+                catch (System.Exception e) { Debug.LogException(e); }
+            }
         }
     }
 }
