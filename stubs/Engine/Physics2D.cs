@@ -88,8 +88,10 @@ namespace UnityEngine
 
         internal static void Simulate(float dt)
         {
+            var before = new Dictionary<Rigidbody2D, Vector3>();
             foreach (Rigidbody2D rb in Object.FindObjectsOfType<Rigidbody2D>())
             {
+                before[rb] = rb.transform.position;
                 RigidbodyConstraints2D k = rb.constraints;
                 rb.velocity += rb.pendingForce * (dt / rb.mass) + rb.pendingImpulse / rb.mass + gravity * (rb.gravityScale * dt);
                 rb.pendingForce = rb.pendingImpulse = Vector2.zero;
@@ -111,12 +113,19 @@ namespace UnityEngine
                     var key = (Math.Min(a.collider.instanceId, b.collider.instanceId), Math.Max(a.collider.instanceId, b.collider.instanceId));
                     now.Add(key);
                     bool trigger = a.collider.isTrigger || b.collider.isTrigger;
+                    bool wasTouching = touching.Contains(key);
                     if (!trigger)
                     {
-                        if (a.body) a.body.velocity = Vector2.zero;
-                        if (b.body) b.body.velocity = Vector2.zero;
+                        // A solid hit stops the bodies; while they keep resting on each other they
+                        // stay where they were.
+                        foreach (Rigidbody2D body in new[] { a.body, b.body })
+                        {
+                            if (!body) continue;
+                            body.velocity = Vector2.zero;
+                            if (wasTouching && before.TryGetValue(body, out Vector3 stay)) body.transform.position = stay;
+                        }
                     }
-                    if (touching.Contains(key)) continue;
+                    if (wasTouching) continue;
                     if (trigger)
                     {
                         Tell(a.collider, a.body, "OnTriggerEnter2D", b.collider);
