@@ -67,8 +67,11 @@ public class Host
                     Button button = Find(Rest(line, 1), true)?.GetComponent<Button>();
                     if (button == null || !button.enabled) print("no button named " + Rest(line, 1));
                     else if (!button.interactable) print(Rest(line, 1) + " is not interactable");
-                    else button.onClick.Invoke();
-                    Frames(1);
+                    else
+                    {
+                        button.onClick.Invoke();
+                        Frames(1);
+                    }
                     return;
                 case "toggle" when w.Length == 3 && (w[2] == "on" || w[2] == "off"):
                     Toggle toggle = Find(w[1], false)?.GetComponent<Toggle>();
@@ -77,14 +80,17 @@ public class Host
                     {
                         toggle.isOn = w[2] == "on";
                         toggle.onValueChanged.Invoke(toggle.isOn);
+                        Frames(1);
                     }
-                    Frames(1);
                     return;
                 case "type" when w.Length >= 2:
                     InputField field = Find(w[1], true)?.GetComponent<InputField>();
                     if (field == null) print("no input field named " + w[1]);
-                    else field.text = w.Length > 2 ? Rest(line, 2) : "";
-                    Frames(1);
+                    else
+                    {
+                        field.text = w.Length > 2 ? Rest(line, 2) : "";
+                        Frames(1);
+                    }
                     return;
                 case "key" when w.Length == 2 && Keys.ContainsKey(w[1]):
                     Input.PressKey(Keys[w[1]]);
