@@ -38,8 +38,8 @@ namespace UnityEngine
             Now += FrameTime;
             Time.time = (float)Now;
             Input.BeginFrame();
-            foreach (MonoBehaviour mb in Running()) if (!mb.started) CallStart(mb);
-            foreach (MonoBehaviour mb in Running()) Send(mb, "FixedUpdate");
+            foreach (MonoBehaviour mb in Running()) if (mb.running && !mb.started) CallStart(mb);
+            foreach (MonoBehaviour mb in Running()) if (mb.running) Send(mb, "FixedUpdate");
             Physics2D.Simulate(FrameTime);
             foreach (MonoBehaviour mb in Running())
             {
