@@ -18,8 +18,8 @@ namespace UnityEngine
         static readonly List<(Object obj, double at)> destroyQueue = new List<(Object, double)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        public static int FrameCount { get; private set; }
-        public static double Now { get; private set; }
+        static int FrameCount;
+        static double Now;
         public static bool QuitRequested { get; internal set; }
 
         class PendingInvoke
@@ -51,13 +51,6 @@ namespace UnityEngine
             RunCoroutines();
             RunDestroys();
             Input.EndFrame();
-        }
-
-        /// <summary>Steps frames for the given game time.</summary>
-        public static void Wait(float seconds)
-        {
-            int frames = (int)Math.Round(seconds / FrameTime);
-            for (int i = 0; i < frames; i++) Step();
         }
 
         /// <summary>Empties the scene: every object is destroyed with its callbacks.</summary>

@@ -55,7 +55,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Collider2D collider { get; internal set; }
-        public Transform transform { get { return gameObject.transform; } }
     }
 
     public static class Physics2D

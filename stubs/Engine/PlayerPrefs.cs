@@ -12,7 +12,7 @@ namespace UnityEngine
         static Dictionary<string, string> values;
         static string loadedFrom;
 
-        public static string FilePath
+        static string FilePath
         {
             get
             {

@@ -85,7 +85,6 @@ namespace UnityEngine.UI
 
     public class Slider : Behaviour
     {
-        public float minValue;
         public float maxValue = 1;
         public float value;
     }
