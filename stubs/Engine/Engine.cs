@@ -99,7 +99,7 @@ namespace UnityEngine
 
         /// <summary>Calls a message by name on one script, private ones included; an exception is
         /// logged and the caller goes on.</summary>
-        public static void Send(MonoBehaviour mb, string name, params object[] args)
+        internal static void Send(MonoBehaviour mb, string name, params object[] args)
         {
             MethodInfo m = Find(mb.GetType(), name);
             if (m == null || mb.destroyed) return;

@@ -12,24 +12,16 @@ namespace UnityEngine
         static Dictionary<string, string> values;
         static string loadedFrom;
 
-        static string FilePath
-        {
-            get
-            {
-                string path = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE");
-                if (string.IsNullOrEmpty(path))
-                    path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "unity-standin", "playerprefs.txt");
-                return path;
-            }
-        }
-
+        /// <summary>Read from the file on first use; the file named then is kept for the run.</summary>
         static Dictionary<string, string> Values
         {
             get
             {
-                string path = FilePath;
-                if (values == null || loadedFrom != path)
+                if (values == null)
                 {
+                    string path = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE");
+                    if (string.IsNullOrEmpty(path))
+                        path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "unity-standin", "playerprefs.txt");
                     values = new Dictionary<string, string>();
                     loadedFrom = path;
                     if (File.Exists(path))
