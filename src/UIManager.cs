@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -111,15 +110,16 @@ public class UIManager : MonoBehaviourHelper
         DiamondsText.text = diamonds + "";
     }
 
+    /// <summary>Shows the pop-up for 2 s; a new unlock starts the 2 s again.</summary>
     public void playItemUnlocked()
     {
         ItemUnlockedPopUp.SetActive(true);
-        StartCoroutine(hideItemUnlocked());
+        CancelInvoke("hideItemUnlocked");
+        Invoke("hideItemUnlocked", 2f);
     }
 
-    IEnumerator hideItemUnlocked()
+    void hideItemUnlocked()
     {
-        yield return new WaitForSeconds(2f);
         ItemUnlockedPopUp.SetActive(false);
     }
 

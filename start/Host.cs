@@ -57,6 +57,12 @@ public class Host
                 case "swipe" when w.Length == 5:
                     Swipe(F(w[1]), F(w[2]), F(w[3]), F(w[4]));
                     return;
+                case "drag" when w.Length == 5:
+                    Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4]));
+                    return;
+                case "release" when w.Length == 1:
+                    Release();
+                    return;
                 case "tap" when w.Length == 3:
                     Input.SetPointer(F(w[1]), F(w[2]), true);
                     Frames(1);
@@ -148,6 +154,15 @@ public class Host
     /// <summary>Press at (x1, y1), drag to (x2, y2) over 0.2 s, release.</summary>
     public void Swipe(float x1, float y1, float x2, float y2)
     {
+        Drag(x1, y1, x2, y2);
+        Release();
+    }
+
+    float pointerX, pointerY;
+
+    /// <summary>Press at (x1, y1) and drag to (x2, y2) over 0.2 s; the finger stays down.</summary>
+    void Drag(float x1, float y1, float x2, float y2)
+    {
         Input.SetPointer(x1, y1, true);
         Frames(1);
         for (int i = 1; i <= 10; i++)
@@ -155,7 +170,14 @@ public class Host
             Input.SetPointer(x1 + (x2 - x1) * i / 10f, y1 + (y2 - y1) * i / 10f, true);
             Frames(1);
         }
-        Input.SetPointer(x2, y2, false);
+        pointerX = x2;
+        pointerY = y2;
+    }
+
+    /// <summary>Lifts the finger where it is.</summary>
+    void Release()
+    {
+        Input.SetPointer(pointerX, pointerY, false);
         Frames(1);
     }
 
@@ -166,7 +188,8 @@ public class Host
         return null;
     }
 
-    /// <summary>Every active text, then each sword in play with its position and angle.</summary>
+    /// <summary>Every active text, each sword in play with its position and angle, the number of
+    /// trajectory dots showing, the camera's background colour and each animator's last trigger.</summary>
     public void Show()
     {
         // The texts of one scripted row or panel share a line.
@@ -181,5 +204,9 @@ public class Host
             print("  sword " + p.name + " " + p.transform.position + " angle " + p.transform.eulerAngles.z.ToString("0", CultureInfo.InvariantCulture));
         foreach (AutoFlipScript a in Object.FindObjectsOfType<AutoFlipScript>().Where(a => a.GetComponent<Player>() == null))
             print("  auto-flip " + a.name + " " + a.transform.position + " angle " + a.transform.eulerAngles.z.ToString("0", CultureInfo.InvariantCulture));
+        print("  trajectory dots " + Object.FindObjectsOfType<Transform>().Count(t => t.name.StartsWith("TrajectoryDot")));
+        print("  camera background " + Camera.main.backgroundColor);
+        foreach (Animator animator in Object.FindObjectsOfType<Animator>().Where(a => a.Triggers.Count > 0))
+            print("  " + animator.name + ": " + animator.Triggers[animator.Triggers.Count - 1]);
     }
 }

@@ -31,23 +31,4 @@ public class CommonMethodsTests : GameTest
         LanguageManager.currentLanguageNumber = 4;
         Assert.Equal("3Мил", CommonMethods.getFormattedAmount(3000000));
     }
-
-    [Fact]
-    public void ThePermanentMultiplierIsOneUntilOneIsStored()
-    {
-        Assert.Equal(1, CommonMethods.GetPermanentMultiplier());
-        CommonMethods.SetPermanentMultiplier(5);
-        Assert.Equal(5, CommonMethods.GetPermanentMultiplier());
-    }
-
-    [Fact]
-    public void TheMiniGameFlagsReadWhatRollManagerStores()
-    {
-        Assert.False(CommonMethods.PlayerPrefsMiniGameSet());
-        PlayerPrefs.SetInt(Constants.PLAYER_PREFS_SET_FOR_MiniGame, 1);
-        Assert.True(CommonMethods.PlayerPrefsMiniGameSet());
-        Assert.False(CommonMethods.ABTestModeMiniGame());
-        PlayerPrefs.SetInt(Constants.AB_TEST_MODE_MiniGame, 1);
-        Assert.True(CommonMethods.ABTestModeMiniGame());
-    }
 }

@@ -75,15 +75,19 @@ public class JobTests : GameTest
         Assert.Equal(1, Gm.perfectFlipInARow);
         Assert.Equal(1, Pref("JUPITER" + Constants.IS_PURCHASED));
 
+        // The twentieth miss in a row unlocks DESERT; the throw out of bounds 2 s later unlocks LAVA,
+        // whose pop-up stays its full 2 s.
+        Gm.failedFlipInARow = 19;
         Run("wait 1.5", MissSwipe, "wait 2");
         Assert.Equal("20", Text("MoneyText"));
-        Assert.Equal(1, Gm.failedFlipInARow);
+        Assert.Equal(20, Gm.failedFlipInARow);
         Assert.Equal(1, Gm.uiManager.InterstitialSlider.value);
         Assert.Equal(new Vector3(0, -0.95f, 0), Sword().transform.position);
         Assert.True(Gm.inputManager.allowed);
 
-        Run("swipe 1000 400 100 1000", "wait 2");
+        Run("swipe 1000 400 100 1000", "wait 1.5");
         Assert.Equal(1, Pref("LAVA" + Constants.GROUND + Constants.IS_PURCHASED));
+        Assert.NotNull(Find("ItemUnlockedPopUp"));
         Assert.Equal(1, Gm.throwOfTheBoundInARow);
         Assert.Equal(new Vector3(0, -0.95f, 0), Sword().transform.position);
     }
@@ -110,9 +114,12 @@ public class JobTests : GameTest
         Run("click EquipButton0");
         Assert.Equal("Knife 0(Clone)", Sword().name);
         Assert.Equal(Color.white, Find("SwordBG1").GetComponent<Image>().color);
+        Run("click BuyButton0");
+        Assert.Equal("41", Text("MoneyText"));
+        Assert.Equal("2", Text("SwordLevel0"));
 
         Run("click BuyButton5");
-        Assert.Equal("54", Text("MoneyText"));
+        Assert.Equal("41", Text("MoneyText"));
         Assert.Equal("BUY", Text("BuyText5"));
         Assert.Equal(0, Pref("BREAD" + Constants.IS_PURCHASED));
     }
@@ -194,8 +201,8 @@ public class JobTests : GameTest
     {
         Own("SPACE");
         Launch();
-        Gm.inputManager.allowed = false;
-        Run("click WorldButton");
+        Run("click WorldButton", PerfectSwipe, "wait 2");
+        Assert.Equal("0", Text("MoneyText"));
         Assert.Equal("WORLD", Text("SkinPanelTitle"));
         Assert.Equal("1 / 5", Text("SkinPanelProgress"));
         Run("click BackgroundsTab");
@@ -205,9 +212,9 @@ public class JobTests : GameTest
         Run("click GroundsTab");
         Assert.Equal("GROUND", Text("SkinPanelTitle"));
         Assert.Equal("1 / 11", Text("SkinPanelProgress"));
-        Run("click CloseSkinPanelButton");
+        Run("click CloseSkinPanelButton", PerfectSwipe, "wait 2");
         Assert.Null(Find("SkinPanel"));
-        Assert.True(Gm.inputManager.allowed);
+        Assert.Equal("20", Text("MoneyText"));
     }
 
     [Fact]
@@ -219,8 +226,8 @@ public class JobTests : GameTest
         PlayerPrefs.SetInt("STONE" + Constants.GROUND + Constants.IS_PURCHASED, 1);
         Launch();
         Assert.Equal("4", Text("WorldBadgeCount"));
-        Assert.Equal("1", Text("SkinsBadgeCount"));
         Run("click WorldButton");
+        Assert.Equal("1", Text("SkinsBadgeCount"));
         Assert.Equal("2", Text("BackgroundsBadgeCount"));
         Assert.Equal("1", Text("GroundsBadgeCount"));
         Run("click BackgroundsTab", "click BackgroundTile2");

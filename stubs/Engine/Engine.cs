@@ -30,10 +30,11 @@ namespace UnityEngine
             public float repeat;
         }
 
-        /// <summary>Runs one frame: Start, FixedUpdate and the physics step, Update, invokes,
-        /// coroutines, then the destroys that are due.</summary>
+        /// <summary>Runs one frame: the destroys a host event queued since the last frame, Start,
+        /// FixedUpdate and the physics step, Update, invokes, coroutines, then the destroys that are due.</summary>
         public static void Step()
         {
+            RunDestroys();
             FrameCount++;
             Now += FrameTime;
             Time.time = (float)Now;
