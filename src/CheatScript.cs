@@ -65,8 +65,11 @@ public class CheatScript : MonoBehaviourHelper {
 
 	public void OnUpdateCashButtonClick()
 	{
-		gameManager.Money = System.Convert.ToDouble (cashInput.text);
-		gameManager.uiManager.setMoneyHUD (gameManager.Money);
+		double cash;
+		if (double.TryParse (cashInput.text, out cash)) {
+			gameManager.Money = cash;
+			gameManager.uiManager.setMoneyHUD (gameManager.Money);
+		}
 		OnCloseButtonClick ();
 	}
 

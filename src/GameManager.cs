@@ -333,8 +333,7 @@ public class GameManager : MonoBehaviour, IPurchaseDelegate {
             }
         }
         // Prestige items set AutoFlipScript.swordNumber to their prestige index, which shares
-        // numbering with shop indices. destroyAutoFlipSword(n) therefore removes prestige item n
-        // as well as shop sword n.
+        // numbering with shop indices; destroyAutoFlipSword(n) tells them apart by isPrestige.
         for(int i = 0; i < prestigeManager.ItemNameArray.Length; i++)
         {
             if(PlayerPrefs.GetInt(prestigeManager.ItemNameArray[i] + Constants.IS_PURCHASED, 0) == 1)
@@ -432,7 +431,7 @@ public class GameManager : MonoBehaviour, IPurchaseDelegate {
 
         for (int i = 0; i < gosd.Length; i++)
         {
-            if (gosd[i] != null && gosd[i].swordNumber == number)
+            if (gosd[i] != null && gosd[i].swordNumber == number && !gosd[i].isPrestige)
                 Destroy(gosd[i].gameObject);
         }
 

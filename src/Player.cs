@@ -312,7 +312,7 @@ public class Player : MonoBehaviourHelper
             Vector3 pos = new Vector3(posStart.x + dx, posStart.y + dy, 0);
             d.position = pos;
             d.gameObject.SetActive(true);
-            d.eulerAngles = new Vector3(0, 0, Mathf.Atan2(direction.y, direction.x));
+            d.eulerAngles = new Vector3(0, 0, angle);
             fTime += 0.1f;
         }
     }

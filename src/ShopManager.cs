@@ -210,7 +210,7 @@ public class ShopManager : MonoBehaviourHelper
         {
             gameManager.Money -= SwordUpgradeCost[number] * Mathf.Pow(upgradeModifier, PlayerPrefs.GetInt(SwordNameArray[number] + Constants.SWORD_LEVEL, 1)); ;
             
-            double moneySpent = SwordUpgradeCost[number];
+            double moneySpent = SwordUpgradeCost[number] * Mathf.Pow(upgradeModifier, PlayerPrefs.GetInt(SwordNameArray[number] + Constants.SWORD_LEVEL, 1));
             updateSpentMoney(moneySpent);
             unLockWorldCheck();
             
@@ -248,7 +248,7 @@ public class ShopManager : MonoBehaviourHelper
             {
                 gameManager.Money -= SwordAutoFlipCost[number];
                        
-                double moneySpent = SwordUpgradeCost[number];
+                double moneySpent = SwordAutoFlipCost[number];
                 updateSpentMoney(moneySpent);
                 unLockWorldCheck();
                 

@@ -216,20 +216,19 @@ public class SwordShopScript : MonoBehaviourHelper
             // finding all swords to change their status once equip sword action performed.
             SwordShopScript[] swords = transform.parent.GetComponentsInChildren<SwordShopScript>();
             // Every row is refreshed because equipping one sword changes the others' gray state.
-            // The spawn or change request inside runs once per row, not once per click.
             for (int i = 0; i < swords.Length; i++)
             {
                 swords[i].init();
-                // While gameManager.isTurnOn is set, the swap is only flagged through changeSword.
-                // Otherwise the sword is spawned now.
-                if (gameManager.isTurnOn)
-                {
-                    gameManager.changeSword = true;
-                }
-                else
-                {
-                    gameManager.spawnSword();
-                }
+            }
+            // While gameManager.isTurnOn is set, the swap is only flagged through changeSword.
+            // Otherwise the sword is spawned now.
+            if (gameManager.isTurnOn)
+            {
+                gameManager.changeSword = true;
+            }
+            else
+            {
+                gameManager.spawnSword();
             }
         }
     }

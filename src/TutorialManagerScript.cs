@@ -12,6 +12,7 @@ public class TutorialManagerScript : MonoBehaviourHelper {
 	}
 
 	void OnEnable(){
+		inProcess = true;
 		StartCoroutine(Swipe());
 	}
 

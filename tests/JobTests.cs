@@ -111,7 +111,10 @@ public class JobTests : GameTest
         Assert.Equal("34", Text("BuyCost1"));
         Assert.Equal("25", Text("SwordPerFlip1"));
 
-        Run("click EquipButton0");
+        // The host's click, without its frame: the old sword waits for its destroy beside one new sword.
+        Find("EquipButton0").GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(2, Object.FindObjectsOfType<Player>().Length);
+        Run("wait 0.02");
         Assert.Equal("Knife 0(Clone)", Sword().name);
         Assert.Equal(Color.white, Find("SwordBG1").GetComponent<Image>().color);
         Run("click BuyButton0");
@@ -145,11 +148,15 @@ public class JobTests : GameTest
     public void AWorldSwitchKeepsEachWorldsCoinsAndSwapsTheShop()
     {
         Launch();
+        ShopManager shop = Gm.shopManager;
+        float[] bottleTable = shop.BottleAutoFlipStuckInPosition = (float[])shop.KnifeAutoFlipStuckInPosition.Clone();
+        float[] iceCreamTable = shop.IceCreamAutoFlipStuckInPosition = (float[])shop.KnifeAutoFlipStuckInPosition.Clone();
         SetCash(300);
         Run("click BuyButton9");
         Assert.Equal(1, Pref("ICE CREAMS" + Constants.IS_PURCHASED));
         Run("click WorldButton", "click WorldTile2");
         Assert.Equal("0", Text("MoneyText"));
+        Assert.Same(iceCreamTable, shop.autoFlipStuckInPosition);
         Assert.Equal("ICE CREAM 1", Text("SwordName0"));
         Assert.Equal("IceCream 0(Clone)", Sword().name);
         Assert.Null(Find("SkinPanel"));
@@ -160,6 +167,10 @@ public class JobTests : GameTest
         Assert.Equal("120", Text("MoneyText"));
         Assert.Equal("HUNT", Text("SwordName0"));
         Assert.Equal("Knife 9(Clone)", Sword().name);
+
+        Own("BOTTLES");
+        Run("click WorldButton", "click WorldTile1");
+        Assert.Same(bottleTable, shop.autoFlipStuckInPosition);
     }
 
     [Fact]
@@ -348,8 +359,8 @@ public class JobTests : GameTest
         Launch();
         Run("click CheatButton", "type CashInput", "click SetCashButton");
         Assert.Equal("0", Text("MoneyText"));
-        Assert.NotNull(Find("CheatPanel"));
-        Run("type CashInput 1234", "click SetCashButton");
+        Assert.Null(Find("CheatPanel"));
+        Run("click CheatButton", "type CashInput 1234", "click SetCashButton");
         Assert.Equal("1.23K", Text("MoneyText"));
         Assert.Null(Find("CheatPanel"));
 
