@@ -208,9 +208,9 @@ public class ShopManager : MonoBehaviourHelper
         // 100 at level 2 costs 100 × 1.3² = 169. Money must exceed the price, not equal it.
         if(gameManager.Money > SwordUpgradeCost[number] * Mathf.Pow(upgradeModifier,PlayerPrefs.GetInt(SwordNameArray[number]+Constants.SWORD_LEVEL, 1)))
         {
-            gameManager.Money -= SwordUpgradeCost[number] * Mathf.Pow(upgradeModifier, PlayerPrefs.GetInt(SwordNameArray[number] + Constants.SWORD_LEVEL, 1)); ;
-            
             double moneySpent = SwordUpgradeCost[number] * Mathf.Pow(upgradeModifier, PlayerPrefs.GetInt(SwordNameArray[number] + Constants.SWORD_LEVEL, 1));
+            gameManager.Money -= moneySpent;
+            
             updateSpentMoney(moneySpent);
             unLockWorldCheck();
             
